@@ -1,0 +1,192 @@
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using MapExpress.CoreGIS.Geometries;
+using MapExpress.CoreGIS.Geometries.Converters;
+using MapExpress.CoreGIS.Geometries.Projections;
+using MapExpress.OpenGIS.GeoAPI.Geometries;
+using taltaLor.Core.Util.Json;
+
+namespace PanoramaMetExport
+{
+   public class EsrJsonFeatureConverter
+   {
+      private static string pointGeometryTemplate = "{{\"type\":\"Point\",\"coordinates\":[{0},{1}]}}";
+      private static string geoJsonFeatureTemplate = "{{\"type\": \"Feature\",\"geometry\":{0},\"properties\":{1}}}";
+      private static string geoJsonFeatureCollectionTemplate = "{{\"type\":\"FeatureCollection\",\"features\":[{0}]}}";
+
+      private static readonly GeoJSONGeometryReader geoJSONGeometryReader=new GeoJSONGeometryReader();
+      private static readonly GeoJSONGeometryWriter geoJSONGeometryWriter = new GeoJSONGeometryWriter();
+
+
+      /// <summary>
+      /// Конвертирует JSON ответ сервера Esri в формат GeoJSON
+      /// </summary>
+      /// <param name="esriJson"> Ответ сервера Esri </param>
+      /// <returns> Объект GeoJSON </returns>
+      public string ToGeoJSON(string esriJson)
+      {
+         if (string.IsNullOrEmpty(esriJson) || esriJson.IndexOf("error")>0)
+         {
+            return string.Empty;
+         }
+
+         var geojsons = new List<string>();
+
+         JsonData json = JsonMapper.ToObject(esriJson);
+         if (json == null)
+         {
+            return string.Empty;
+         }
+         
+
+         bool features = json.Keys.Contains("features");
+
+         int count = features?json["features"].Count:1;
+         for (int i = 0; i < count; i++)
+         {
+            var attributeslData = features ? json["features"][i]["attributes"] : json["feature"][0]["attributes"];
+            string properties = ConvertEsriJsonAttributes(attributeslData);
+
+            string geometryEsriGeoJson = features ? json["features"][i]["geometry"].ToJson():json["feature"][0]["geometry"].ToJson();
+            IGeometry geometry = ConvertEsriJsonToGeometry(geometryEsriGeoJson);
+            if (geometry == null)
+            {
+               continue;
+            }
+
+            
+            var attributes = geometry is Point
+                                ? string.Format(pointGeometryTemplate, ((Point)geometry).X.ToString().Replace(",", "."), ((Point)geometry).Y.ToString().Replace(",", "."))
+                                : geoJSONGeometryWriter.Write(geometry);
+
+            string geoJsonFeature = string.Format(geoJsonFeatureTemplate, attributes, properties);
+        
+            geojsons.Add(geoJsonFeature);
+         }
+
+         switch (geojsons.Count)
+         {
+            case 0:
+               return string.Empty;
+            case 1:
+               return geojsons[0];
+            default:
+               return string.Format(geoJsonFeatureCollectionTemplate, string.Join(",", geojsons));
+         }
+      }
+
+      /// <summary>
+      /// Конвертирует данные об объекте (атрибуты) из JSON формата Esri в формат GeoJSON
+      /// </summary>
+      /// <param name="attributes"> Атрибуты в формате Esri JSON </param>
+      /// <returns> Атрибуты в формате GeoJSON </returns>
+      /// <remarks> Double значения могут быть только с точкой, указывающей в качестве разделителя целой и дробной части числа </remarks>
+      private string ConvertEsriJsonAttributes(JsonData attributes)
+      {
+         const string properties = "{{{0}}}";
+         const string propertyTemplate = "\"{0}\":{1}";
+
+         var values = new List<string>();
+
+         foreach (var key in attributes.Keys)
+         {
+            // Валиден ли в данном контексте ключ
+            var isValidKey = true;
+
+            var value = attributes[key];
+            if (value == null)
+            {
+               continue;
+            }
+
+            if (isValidKey)
+            {
+               bool isValidValue = true;
+               var valueFormtted = string.Empty;
+
+               if (isValidValue && value.IsString)
+               {
+                  // Заменяем кавычки на апострофы
+                  valueFormtted = "\"" + value.ToString().Replace("\"", "'") + "\"";
+                  isValidValue = false;
+               }
+
+               // Тут нам нужно преобразовать числа к формату "1992.23" --> "1992.23"
+               if (isValidValue && value.IsDouble)
+               {
+                  double valueDouble = double.Parse(value.ToString().Replace(",", "."), CultureInfo.InvariantCulture);
+                  valueFormtted = valueDouble.ToString().Replace(",", ".");
+                  isValidValue = false;
+               }
+
+               // Тут нам нужно преобразовать числа к формату "1992" --> "1992"
+               if (isValidValue && value.IsInt)
+               {
+                  int valueInt = int.Parse(value.ToString());
+                  valueFormtted = valueInt.ToString();
+                  isValidValue = false;
+               }
+
+               // Преобразовать длинное число к формату "111177" --> "111177"
+               if (isValidValue && value.IsLong)
+               {
+                  long valueLong = long.Parse(value.ToString());
+                  valueFormtted = valueLong.ToString();
+                  isValidValue = false;
+               }
+
+               // Наше что-то иное
+               if (isValidValue && string.IsNullOrEmpty(valueFormtted))
+               {
+                  valueFormtted = "\"" + value + "\"";
+               }
+
+               var keyInValue = key;
+
+               values.Add(string.Format(propertyTemplate, keyInValue, valueFormtted.Replace(",",".")));
+            }
+         }
+
+         string valueString = string.Join(",", values);
+         string attributesString = string.Format(properties, valueString);
+         return attributesString;
+      }
+
+      /// <summary>
+      /// Конвертирует геометрию из формата Esri JSON в объект геометрии
+      /// </summary>
+      /// <param name="esriJson"> Геометрия в формате Esri JSON </param>
+      /// <remarks> Отправляет геометрию в формате GeoJSON на анализ Geometries.Converters.GeoJSONGeometryReader </remarks>
+      /// <returns> Геометрия </returns>
+      private static IGeometry ConvertEsriJsonToGeometry(string esriJson)
+      {
+         string esriJsonBanner = esriJson;
+
+         if(esriJsonBanner.Contains("\"x\"")&&esriJsonBanner.Contains("\"y\""))
+         {
+            var readerPnt = new JsonReader(esriJson);
+            var jo = JsonMapper.ToObject(readerPnt);
+            var x = jo["x"];
+            var y = jo["y"];
+            return new Point(null, Double.Parse(x.ToString().Replace(",", "."), CultureInfo.InvariantCulture), Double.Parse(y.ToString().Replace(",", "."), CultureInfo.InvariantCulture));
+
+         }
+
+         // Заменяем распознанные названия геометрии на геометрический тип, поддерживаемый анализатором GeoJSON
+         esriJsonBanner = esriJsonBanner.Replace("rings", "Polygon");
+         esriJsonBanner = esriJsonBanner.Replace("points", "Multipoint");
+         esriJsonBanner = esriJsonBanner.Replace("paths", "MultiLineString");
+         esriJsonBanner = esriJsonBanner.Replace("points", "MultyPoint");
+
+         try
+         {
+            return geoJSONGeometryReader.Read(esriJsonBanner);
+         }
+         catch (Exception)
+         {
+            return null;
+         }
+      }
+   }
+}
