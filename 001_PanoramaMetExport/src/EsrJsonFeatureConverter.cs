@@ -5,6 +5,7 @@ using MapExpress.CoreGIS.Geometries;
 using MapExpress.CoreGIS.Geometries.Converters;
 using MapExpress.CoreGIS.Geometries.Projections;
 using MapExpress.OpenGIS.GeoAPI.Geometries;
+using LitJson;
 using taltaLor.Core.Util.Json;
 
 namespace PanoramaMetExport

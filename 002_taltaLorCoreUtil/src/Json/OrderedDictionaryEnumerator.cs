@@ -1,5 +1,6 @@
 using System.Collections;
 using System.Collections.Generic;
+using LitJson;
 
 namespace taltaLor.Core.Util.Json
 {
