@@ -26,11 +26,11 @@ namespace Tests
         public void PointFeaturesBecomeAFeatureCollectionWithTheirAttributes()
         {
             string esriJson = "{\"features\":["
-                + "{\"attributes\":{\"name\":\"Say \\\"hi\\\"\",\"depth\":1.5,\"id\":7,\"big\":12345678901,\"none\":null,\"open\":true},\"geometry\":{\"x\":30.5,\"y\":60}},"
+                + "{\"attributes\":{\"name\":\"Say \\\"hi\\\"\",\"note\":\"Lenina 1, C:\\\\maps\\nline 2\",\"depth\":1.5,\"id\":7,\"big\":12345678901,\"none\":null,\"open\":true},\"geometry\":{\"x\":30.5,\"y\":60}},"
                 + "{\"attributes\":{\"name\":\"b\"},\"geometry\":{\"x\":1,\"y\":2}}]}";
 
             Assert.Equal(Collection(
-                    Feature("{\"type\":\"Point\",\"coordinates\":[30.5,60]}", "{\"name\":\"Say 'hi'\",\"depth\":1.5,\"id\":7,\"big\":12345678901,\"open\":\"True\"}"),
+                    Feature("{\"type\":\"Point\",\"coordinates\":[30.5,60]}", "{\"name\":\"Say 'hi'\",\"note\":\"Lenina 1, C:\\\\maps\\nline 2\",\"depth\":1.5,\"id\":7,\"big\":12345678901,\"open\":\"True\"}"),
                     Feature(PointOneTwo, "{\"name\":\"b\"}")),
                 Convert(esriJson));
         }

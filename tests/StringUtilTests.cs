@@ -14,12 +14,12 @@ namespace Tests
         }
 
         [Fact]
-        public void LetterChecksJudgeTheLastCharacter()
+        public void LetterChecksAcceptOneLetterOfEitherCase()
         {
-            Assert.True(StringUtil.IsLetterRu("abcд"));
-            Assert.False(StringUtil.IsLetterRu("дa"));
-            Assert.True(StringUtil.IsLetterEn("дa"));
-            Assert.False(StringUtil.IsLetterEn("a1"));
+            Assert.True(StringUtil.IsLetterRu("Ё"));
+            Assert.False(StringUtil.IsLetterRu("abcд"));
+            Assert.True(StringUtil.IsLetterEn("Q"));
+            Assert.False(StringUtil.IsLetterEn("дa"));
         }
     }
 }

@@ -27,7 +27,7 @@ namespace PanoramaMetExport
       /// <returns> Объект GeoJSON </returns>
       public string ToGeoJSON(string esriJson)
       {
-         if (string.IsNullOrEmpty(esriJson) || esriJson.IndexOf("error")>0)
+         if (string.IsNullOrEmpty(esriJson))
          {
             return string.Empty;
          }
@@ -35,7 +35,7 @@ namespace PanoramaMetExport
          var geojsons = new List<string>();
 
          JsonData json = JsonMapper.ToObject(esriJson);
-         if (json == null)
+         if (json == null || json.Keys.Contains("error"))
          {
             return string.Empty;
          }
@@ -108,8 +108,8 @@ namespace PanoramaMetExport
 
                if (isValidValue && value.IsString)
                {
-                  // Заменяем кавычки на апострофы
-                  valueFormtted = "\"" + value.ToString().Replace("\"", "'") + "\"";
+                  // Экранируем обратную косую черту и переводы строк, заменяем кавычки на апострофы
+                  valueFormtted = "\"" + value.ToString().Replace("\\", "\\\\").Replace("\r", "\\r").Replace("\n", "\\n").Replace("\t", "\\t").Replace("\"", "'") + "\"";
                   isValidValue = false;
                }
 
@@ -145,7 +145,7 @@ namespace PanoramaMetExport
 
                var keyInValue = key;
 
-               values.Add(string.Format(propertyTemplate, keyInValue, valueFormtted.Replace(",",".")));
+               values.Add(string.Format(propertyTemplate, keyInValue, valueFormtted));
             }
          }
 

@@ -65,6 +65,7 @@ namespace taltaLor.Core.Util
             catch (Exception ex)
             {
                 NLogger.GetLogger<HttpWebResponse>().Error(ex);
+                (ex as WebException)?.Response?.Close();
             }
             return dataContent;
         }
@@ -92,10 +93,11 @@ namespace taltaLor.Core.Util
             catch (WebException we)
             {
                 // Error statuses such as 404 arrive as a WebException carrying the server's
-                // response.
+                // response, which the finally block closes.
                 if (we.Response != null)
                 {
-                    return ((HttpWebResponse)we.Response).StatusCode;
+                    response = (HttpWebResponse)we.Response;
+                    return response.StatusCode;
                 }
                 // Failures with no server response at all are reported as RequestTimeout.
                 return HttpStatusCode.RequestTimeout;

@@ -15,11 +15,11 @@ namespace taltaLor.Core.Util
 		}
 		public static bool IsLetterRu(string str)
 		{
-			return Regex.IsMatch(str, "[а-я]$");
+			return Regex.IsMatch(str, "^[а-яёА-ЯЁ]$");
 		}
 		public static bool IsLetterEn(string str)
 		{
-			return Regex.IsMatch(str, "[a-z]$");
+			return Regex.IsMatch(str, "^[a-zA-Z]$");
 		}
 	}
 }
