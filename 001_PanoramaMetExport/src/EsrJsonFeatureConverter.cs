@@ -46,22 +46,22 @@ namespace PanoramaMetExport
          int count = features?json["features"].Count:1;
          for (int i = 0; i < count; i++)
          {
-            var attributeslData = features ? json["features"][i]["attributes"] : json["feature"][0]["attributes"];
-            string properties = ConvertEsriJsonAttributes(attributeslData);
+            var attributesData = features ? json["features"][i]["attributes"] : json["feature"][0]["attributes"];
+            string properties = ConvertEsriJsonAttributes(attributesData);
 
-            string geometryEsriGeoJson = features ? json["features"][i]["geometry"].ToJson():json["feature"][0]["geometry"].ToJson();
-            IGeometry geometry = ConvertEsriJsonToGeometry(geometryEsriGeoJson);
+            string geometryEsriJson = features ? json["features"][i]["geometry"].ToJson():json["feature"][0]["geometry"].ToJson();
+            IGeometry geometry = ConvertEsriJsonToGeometry(geometryEsriJson);
             if (geometry == null)
             {
                continue;
             }
 
             
-            var attributes = geometry is Point
+            var geometryGeoJson = geometry is Point
                                 ? string.Format(pointGeometryTemplate, ((Point)geometry).X.ToString().Replace(",", "."), ((Point)geometry).Y.ToString().Replace(",", "."))
                                 : geoJSONGeometryWriter.Write(geometry);
 
-            string geoJsonFeature = string.Format(geoJsonFeatureTemplate, attributes, properties);
+            string geoJsonFeature = string.Format(geoJsonFeatureTemplate, geometryGeoJson, properties);
         
             geojsons.Add(geoJsonFeature);
          }
@@ -104,12 +104,12 @@ namespace PanoramaMetExport
             if (isValidKey)
             {
                bool isValidValue = true;
-               var valueFormtted = string.Empty;
+               var valueFormatted = string.Empty;
 
                if (isValidValue && value.IsString)
                {
                   // Экранируем обратную косую черту и переводы строк, заменяем кавычки на апострофы
-                  valueFormtted = "\"" + value.ToString().Replace("\\", "\\\\").Replace("\r", "\\r").Replace("\n", "\\n").Replace("\t", "\\t").Replace("\"", "'") + "\"";
+                  valueFormatted = "\"" + value.ToString().Replace("\\", "\\\\").Replace("\r", "\\r").Replace("\n", "\\n").Replace("\t", "\\t").Replace("\"", "'") + "\"";
                   isValidValue = false;
                }
 
@@ -117,7 +117,7 @@ namespace PanoramaMetExport
                if (isValidValue && value.IsDouble)
                {
                   double valueDouble = double.Parse(value.ToString().Replace(",", "."), CultureInfo.InvariantCulture);
-                  valueFormtted = valueDouble.ToString().Replace(",", ".");
+                  valueFormatted = valueDouble.ToString().Replace(",", ".");
                   isValidValue = false;
                }
 
@@ -125,7 +125,7 @@ namespace PanoramaMetExport
                if (isValidValue && value.IsInt)
                {
                   int valueInt = int.Parse(value.ToString());
-                  valueFormtted = valueInt.ToString();
+                  valueFormatted = valueInt.ToString();
                   isValidValue = false;
                }
 
@@ -133,25 +133,22 @@ namespace PanoramaMetExport
                if (isValidValue && value.IsLong)
                {
                   long valueLong = long.Parse(value.ToString());
-                  valueFormtted = valueLong.ToString();
+                  valueFormatted = valueLong.ToString();
                   isValidValue = false;
                }
 
                // Наше что-то иное
-               if (isValidValue && string.IsNullOrEmpty(valueFormtted))
+               if (isValidValue && string.IsNullOrEmpty(valueFormatted))
                {
-                  valueFormtted = "\"" + value + "\"";
+                  valueFormatted = "\"" + value + "\"";
                }
 
-               var keyInValue = key;
-
-               values.Add(string.Format(propertyTemplate, keyInValue, valueFormtted));
+               values.Add(string.Format(propertyTemplate, key, valueFormatted));
             }
          }
 
          string valueString = string.Join(",", values);
-         string attributesString = string.Format(properties, valueString);
-         return attributesString;
+         return string.Format(properties, valueString);
       }
 
       /// <summary>
@@ -162,9 +159,9 @@ namespace PanoramaMetExport
       /// <returns> Геометрия </returns>
       private static IGeometry ConvertEsriJsonToGeometry(string esriJson)
       {
-         string esriJsonBanner = esriJson;
+         string geoJson = esriJson;
 
-         if(esriJsonBanner.Contains("\"x\"")&&esriJsonBanner.Contains("\"y\""))
+         if(esriJson.Contains("\"x\"")&&esriJson.Contains("\"y\""))
          {
             var readerPnt = new JsonReader(esriJson);
             var jo = JsonMapper.ToObject(readerPnt);
@@ -175,14 +172,14 @@ namespace PanoramaMetExport
          }
 
          // Заменяем распознанные названия геометрии на геометрический тип, поддерживаемый анализатором GeoJSON
-         esriJsonBanner = esriJsonBanner.Replace("rings", "Polygon");
-         esriJsonBanner = esriJsonBanner.Replace("points", "Multipoint");
-         esriJsonBanner = esriJsonBanner.Replace("paths", "MultiLineString");
-         esriJsonBanner = esriJsonBanner.Replace("points", "MultyPoint");
+         geoJson = geoJson.Replace("rings", "Polygon");
+         geoJson = geoJson.Replace("points", "Multipoint");
+         geoJson = geoJson.Replace("paths", "MultiLineString");
+         geoJson = geoJson.Replace("points", "MultyPoint");
 
          try
          {
-            return geoJSONGeometryReader.Read(esriJsonBanner);
+            return geoJSONGeometryReader.Read(geoJson);
          }
          catch (Exception)
          {
