@@ -23,7 +23,7 @@ namespace taltaLor.Core.Util
 			return result;
 		}
 		private readonly ImageList imageList = new ImageList();
-		private readonly ArrayList imagies = new ArrayList();
+		private readonly ArrayList imageNames = new ArrayList();
 		public ImageList ImageList
 		{
 			get
@@ -39,9 +39,9 @@ namespace taltaLor.Core.Util
 		public void AddImage(string imageName, Assembly assembly)
 		{
 			Image image = this.GetImage(imageName, assembly);
-			if (!this.imagies.Contains(imageName) && image != null)
+			if (!this.imageNames.Contains(imageName) && image != null)
 			{
-				this.imagies.Add(imageName);
+				this.imageNames.Add(imageName);
 				this.imageList.Images.Add(image);
 			}
 		}
@@ -63,7 +63,7 @@ namespace taltaLor.Core.Util
 		}
 		public int IndexOf(string imageName)
 		{
-			return this.imagies.IndexOf(imageName);
+			return this.imageNames.IndexOf(imageName);
 		}
 		public Image GetImage(string imageName)
 		{
