@@ -27,8 +27,7 @@ namespace taltaLor.Core.Util
             if (ProxyAddress != null && !string.Empty.Equals(ProxyAddress))
             {
                 // The true argument bypasses the proxy for local addresses.
-                WebProxy proxyObject = new WebProxy(ProxyAddress, true);
-                client.Proxy = proxyObject;
+                client.Proxy = new WebProxy(ProxyAddress, true);
             }
             else
             {
